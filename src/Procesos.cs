@@ -11,8 +11,7 @@ namespace ConsoleNRoute
     {
         public static void AbreConsolaRuta(string ruta)
         {
-            string proceso = "/K cd /d \"" + ruta + "\"";
-            Process.Start("CMD.exe", proceso);
+            Process.Start("CMD.exe", "/K cd /d \"" + ruta + "\"");
         }
 
         public static void CopiaMemoriaRuta(string ruta)

@@ -30,9 +30,7 @@ namespace ConsoleNRoute
         {
             FileAttributes atributos = File.GetAttributes(ruta);
 
-            bool bol_directorio = (atributos & FileAttributes.Directory) == FileAttributes.Directory;
-
-            return bol_directorio;
+            return (atributos & FileAttributes.Directory) == FileAttributes.Directory;
         }
     }
 }
